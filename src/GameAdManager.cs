@@ -76,6 +76,8 @@ public class GameAdManager : SingletonMono<GameAdManager>
 
     public void ShowBanner()
     {
+        Debug.Log("[GameAdManager]Show Banner ad");
+        SingletonMono<GameworksAdMgr>.Instance.GetBannerPlugin().ShowBanner();
     }
 
     public void RemoveBanner()
@@ -131,7 +133,7 @@ public class GameAdManager : SingletonMono<GameAdManager>
 
     public void ShowVideo(Action tempSuccessAction, Action failAction)
     {
-        tempSuccessAction();
+        SingletonMono<GameworksAdMgr>.Instance.GetRewardPlugin().ShowRewardAd(tempSuccessAction, failAction);
     }
 
     public bool getRewardOK()

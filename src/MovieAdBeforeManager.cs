@@ -60,7 +60,7 @@ public class MovieAdBeforeManager : LayoutController
 
     void Update()
     {
-        // Polled every frame until an ad callback sets watchVideo.
+        // Polled every frame until an ad callback sets watchVideo; MovieFinishAction clears it.
         if (GameAdManager.watchVideo == false)
         {
             return;
@@ -75,6 +75,8 @@ public class MovieAdBeforeManager : LayoutController
     /// </summary>
     private void MovieFinishAction()
     {
+        // Cleared so Update does not run this again on the next frame.
+        GameAdManager.watchVideo = false;
         //ゲームオーバー画面へ遷移
         ChangeScene("GameOverScene");
     }

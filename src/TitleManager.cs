@@ -73,6 +73,12 @@ public class TitleManager : LayoutController
             SetImageOverseas();
         }
 
+        // クリア後のタイトルでは、「今後表示しない」が選ばれるまでレビューを促す
+        if (UserData.GetFlag("GameClear") && !UserData.IsGetNoReviewPopup())
+        {
+            OpenPopupReview();
+        }
+
         yield return null;
     }
 

@@ -1,0 +1,15 @@
+/// <summary>
+/// ネイティブ広告SDKからUnitySendMessageで呼ばれるコールバック
+/// </summary>
+public interface IGWADSDKCallback
+{
+    void onShowSuccessCallback(string pStr);
+    void onShowFailedCallback(string pStr);
+    void onADCompleteCallback(string pStr);
+    void onADClickCallback(string pStr);
+    void onADCloseCallback(string pStr);
+    void onBannerLoadedCallback(string pStr);
+    void onBannerShowCallback(string pStr);
+    void onBannerCloseCallback(string pStr);
+    void onBannerErrorCallback(string pStr);
+}

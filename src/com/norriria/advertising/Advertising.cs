@@ -1,0 +1,4 @@
+// BootManagerが読み込む名前空間（型はない）
+namespace com.norriria.advertising
+{
+}

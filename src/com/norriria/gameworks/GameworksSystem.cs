@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace com.norriria.gameworks
+{
+    /// <summary>
+    /// SDK的系统入口
+    /// </summary>
+    public static class GameworksSystem
+    {
+        /// <summary>
+        /// 创建SDK常驻的管理对象
+        /// </summary>
+        public static void InitAllSystem()
+        {
+            Debug.Log("[GameworksSystem] init " + SingletonMono<GameworksAdMgr>.Instance.name + ", " + SingletonMono<GWAppState>.Instance.name + ", " + SingletonMono<GameworksTrackerMgr>.Instance.name);
+        }
+
+        /// <summary>
+        /// 暂停或恢复游戏
+        /// </summary>
+        public static void SetGamePauseActive(bool pause)
+        {
+            Time.timeScale = pause ? 0f : 1f;
+        }
+    }
+}
