@@ -98,7 +98,7 @@ namespace UnityEngine.Internal
                 return;
             }
             Fire(handler, EventTriggerType.PointerDown);
-            Player.Run(0.1f);
+            Player.Run(0.1f, false);
             Fire(handler, EventTriggerType.PointerUp);
             Fire(handler, EventTriggerType.PointerClick);
             var button = handler.GetComponent<Button>();

@@ -85,8 +85,8 @@ namespace UnityEngine.Internal
             get { return PendingScene == null && destroyQueue.Count == 0 && coroutines.Count == 0 && scheduled.Count == 0 && tweens.Count == 0; }
         }
 
-        /// <summary>Runs a frame and at least minSeconds of frames, then on until nothing is pending.</summary>
-        public static void Run(float minSeconds)
+        /// <summary>Runs a frame and at least minSeconds of frames, then (when settle) on until nothing is pending.</summary>
+        public static void Run(float minSeconds, bool settle = true)
         {
             float end = Time.time + minSeconds, limit = Time.time + minSeconds + BusyLimit;
             do
@@ -98,7 +98,7 @@ namespace UnityEngine.Internal
                 }
                 Step();
             }
-            while (Time.time < end - 0.0001f || !Idle);
+            while (Time.time < end - 0.0001f || (settle && !Idle));
         }
 
         public static void Step()
