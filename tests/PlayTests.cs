@@ -11,10 +11,13 @@ public class PlayTests
         return string.Join(";", taps.Select((n, i) => Play.Repeat("tap " + button + (i + 1), n)).Where(s => s.Length > 0));
     }
 
-    [Fact]
-    public void WholeGameFromANewSaveToTheEnding()
+    [Theory]
+    [InlineData(SystemLanguage.Japanese)]
+    [InlineData(SystemLanguage.English)]
+    [InlineData(SystemLanguage.Chinese)]
+    public void WholeGameFromANewSaveToTheEnding(SystemLanguage language)
     {
-        var play = new Play();
+        var play = new Play(language);
         play.Do(Play.Opening);
         play.Do("tap Cheese1; tap ButtonClose; tap ItemButton_1; tap Mouse1; tap FenceOpenCollider");
         play.Do("tap RightButton; tap Door; tap WallCabinet; tap Button2; tap Button1; tap Button2; tap Button2; tap Button1; tap ButtonOk; tap ButtonBatsu");
