@@ -23,6 +23,9 @@ public class MovieAdBeforeManager : LayoutController
         ObjectController.GetAllGameObject(GameObject.Find("CanvasMovieAdBefore"));
         GO = ObjectController.ObjectGO;
 
+        // A video watched for a hint also sets watchVideo; this scene waits for its own video.
+        GameAdManager.watchVideo = false;
+
         Sound.StopAllSound();
 
         Sound.PlaySE("Thinking", 1.0f);

@@ -82,6 +82,7 @@ public class HintAdTests
         Assert.NotNull(Play.Find("Room" + room + "(Clone)"));
         Assert.Equal(0, UserData.GetInt("PausedCount"));
 
+        play.Do("tap HintButton; tap Hint_1/ListName; tap ButtonShow; tap ButtonBackFirst");
         Assert.DoesNotContain("GameOverScene", play.Do("tap ItemButton_1; tap " + target + "; wait 2"));
         Assert.NotNull(Play.Find("ButtonOk"));
     }
