@@ -12,7 +12,10 @@ namespace com.norriria.gameworks
         /// </summary>
         public static void InitAllSystem()
         {
-            Debug.Log("[GameworksSystem] init " + SingletonMono<GameworksAdMgr>.Instance.name + ", " + SingletonMono<GWAppState>.Instance.name + ", " + SingletonMono<GameworksTrackerMgr>.Instance.name);
+            GameworksAdMgr adMgr = SingletonMono<GameworksAdMgr>.Instance;
+            GWAppState appState = SingletonMono<GWAppState>.Instance;
+            GameworksTrackerMgr trackerMgr = SingletonMono<GameworksTrackerMgr>.Instance;
+            Debug.Log("[GameworksSystem] init " + adMgr.name + ", " + appState.name + ", " + trackerMgr.name);
         }
 
         /// <summary>
