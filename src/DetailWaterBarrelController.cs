@@ -81,9 +81,9 @@ public class DetailWaterBarrelController : LayoutController
         if (UserData.GetFlag("PhotoFade"))
         {
             roomGO["Photo1"].SetActive(false);
-            // Photo1 is hidden and its alpha is restored to 1, so the leftover from the fade is
-            // never shown half transparent.
-            roomGO["Photo1"].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
+            // Photo1 is hidden and Photo2 gets its faded-in alpha of 1, so a reopened close-up shows
+            // the new photo and never a transparent one.
+            roomGO["Photo2"].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
         }
         if (UserData.GetFlag("GetItemPhoto2"))
         {

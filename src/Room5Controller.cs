@@ -52,6 +52,11 @@ public class Room5Controller : LayoutController
 
     void GetItemRiceBall()
     {
+        if (UserData.GetFlag("ItemMax"))
+        {
+            gameManager.IsItemMax();
+            return;
+        }
         gameManager.GetItem(2);
         UserData.SetFlag("GetItemRiceBall", true);
         gameManager.ShowTapText("GetItemRiceBall");

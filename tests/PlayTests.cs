@@ -28,7 +28,9 @@ public class PlayTests
         play.Do("tap TableSet; tap Bread1; tap BreadAnim; tap Bread2; tap ButtonClose; tap ButtonBatsu");
         play.Do("tap Box;" + Digits("Btn", 9, 4, 3, 5, 2) + "; tap ButtonOk; tap Key; tap ButtonClose; tap ButtonBatsu");
         play.Do("tap DownButton; tap RightButton; tap Stairs; tap Door; tap Barrel; tap ItemButton_1; tap Surface; tap Surface; tap ButtonClose");
-        play.Do("tap ItemButton_2; tap Surface; tap Surface; tap ButtonClose; tap ButtonBatsu");
+        play.Do("tap ItemButton_2; tap Surface; tap ButtonBatsu; tap Barrel");
+        Assert.Contains(" Photo2\n", play.Do("show"));
+        play.Do("tap Surface; tap ButtonClose; tap ButtonBatsu");
         play.Do("tap DownButton; tap Stairs; tap LeftButton; tap LeftButton; tap TreasureChest;" + Digits("Btn", 4, 5, 3, 1) + "; tap ButtonOk; tap Pipe; tap ButtonClose; tap ButtonBatsu");
         play.Do("tap ItemButton_5; tap Chain; tap Sundries; tap Box;" + Play.Repeat("tap Panel2", 8) + "; tap ButtonOk; tap ButtonOk; tap ButtonBatsu");
         play.Do("tap RightButton; tap SwitchBox; tap ItemButton_6; tap Box; tap LeverOff; tap ButtonBatsu");
@@ -111,6 +113,12 @@ public class PlayTests
 
         foreach (int item in new[] { 2, 3, 5, 6, 12 }) Play.Game.GetItem(item);
         Assert.True(UserData.GetFlag("ItemMax"));
+        play.Do("tap ButtonClose");
+        UserData.SetFlag("R5CabinetQuestClear", true);
+        Play.GoTo(5);
+        play.Do("tap RiceBall");
+        Assert.NotNull(Play.Find("Popup_ItemMax(Clone)"));
+        Assert.NotNull(Play.Find("RiceBall"));
         play.Do("tap ButtonClose");
         Play.GoTo(9);
         play.Do("tap Corkscrew");
