@@ -413,6 +413,7 @@ namespace com.norriria.gameworks
 
             if (inst_retry_times > 0)
             {
+                inst_retry_times--;
                 StartCoroutine(reloadInstAd());
             }
         }
@@ -435,6 +436,7 @@ namespace com.norriria.gameworks
 
             if (inst_retry_times > 0)
             {
+                inst_retry_times--;
                 StartCoroutine(reloadVideoAd());
             }
         }
@@ -464,20 +466,20 @@ namespace com.norriria.gameworks
         #endregion
 
         /// <summary>
-        /// Waits 10 s, spends one retry, then reloads. With a budget of 5 that gives at most 5
-        /// retries, about 50 s in total.
+        /// Waits 10 s, then reloads; the failed interstitial is destroyed first, as on close. The
+        /// retry is spent when it is scheduled, so a budget of 5 gives at most 5 retries, about 50 s
+        /// in total.
         /// </summary>
         IEnumerator reloadInstAd()
         {
             yield return new WaitForSeconds(10f);
-            inst_retry_times--;
+            interstitialAd.Destroy();
             RequestInterstitial();
             yield return 0;
         }
         IEnumerator reloadVideoAd()
         {
             yield return new WaitForSeconds(10f);
-            inst_retry_times--;
             RequestReward();
             yield return 0;
         }
