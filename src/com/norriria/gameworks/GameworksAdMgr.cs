@@ -34,8 +34,8 @@ namespace com.norriria.gameworks
             return mScriptableGWADConfig;
         }
 
-        private GameworksAdTemplate bannerAdTemplateTemplate = null;
-        private GameworksAdTemplate instAdTemplateTemplate = null;
+        private GameworksAdTemplate bannerAdTemplate = null;
+        private GameworksAdTemplate instAdTemplate = null;
         private GameworksAdTemplate rewardAdTemplate = null;
 
         private bool isInit = false;
@@ -52,24 +52,24 @@ namespace com.norriria.gameworks
             isInit = true;
             // The name is set here, presumably so native code can address this object by name.
             gameObject.name = "GameworksAdMgr";
-            if (bannerAdTemplateTemplate == null)
+            if (bannerAdTemplate == null)
             {
-                bannerAdTemplateTemplate = GetBannerPlugin();
-                bannerAdTemplateTemplate.Init();
+                bannerAdTemplate = GetBannerPlugin();
+                bannerAdTemplate.Init();
             }
             else
             {
-                bannerAdTemplateTemplate.Init();
+                bannerAdTemplate.Init();
             }
-            if (instAdTemplateTemplate == null)
+            if (instAdTemplate == null)
             {
-                instAdTemplateTemplate = GetInstPlugin();
-                instAdTemplateTemplate.Init();
+                instAdTemplate = GetInstPlugin();
+                instAdTemplate.Init();
 
             }
             else
             {
-                instAdTemplateTemplate.Init();
+                instAdTemplate.Init();
             }
 
             if (rewardAdTemplate == null)
@@ -108,8 +108,8 @@ namespace com.norriria.gameworks
         {
             if (UnityEngine.Application.isEditor || UnityEngine.Application.platform == RuntimePlatform.OSXEditor || UnityEngine.Application.platform == RuntimePlatform.WindowsEditor)
             {
-                bannerAdTemplateTemplate = GetAdComponent<GameworksAdPCStub>(gameObject);
-                return bannerAdTemplateTemplate;
+                bannerAdTemplate = GetAdComponent<GameworksAdPCStub>(gameObject);
+                return bannerAdTemplate;
             }
 
             mScriptableGWADConfig = GetConfig();
@@ -118,24 +118,24 @@ namespace com.norriria.gameworks
 
                 if (mScriptableGWADConfig.AndroidBannerPlatform == ScriptableGWADConfig.E_AndroidAdPlatform.GWADSDK)
                 {
-                    bannerAdTemplateTemplate = GetAdComponent<GameworksGWADSDKAndroid>(gameObject);
+                    bannerAdTemplate = GetAdComponent<GameworksGWADSDKAndroid>(gameObject);
                 }
                 else if (mScriptableGWADConfig.AndroidBannerPlatform == ScriptableGWADConfig.E_AndroidAdPlatform.GOOGLE_ADMOB)
                 {
-                    bannerAdTemplateTemplate = GetAdComponent<GameworksAdmobAd>(gameObject);
+                    bannerAdTemplate = GetAdComponent<GameworksAdmobAd>(gameObject);
                 }
                 else
                 {
-                    bannerAdTemplateTemplate = GetAdComponent<GameworksAdPCStub>(gameObject);
+                    bannerAdTemplate = GetAdComponent<GameworksAdPCStub>(gameObject);
                 }
 
             }
             else
             {
                 Debug.LogWarning("Ad config ScriptableGWADConfig not found");
-                bannerAdTemplateTemplate = GetAdComponent<GameworksAdPCStub>(gameObject);
+                bannerAdTemplate = GetAdComponent<GameworksAdPCStub>(gameObject);
             }
-            return bannerAdTemplateTemplate;
+            return bannerAdTemplate;
         }
         /// <summary>
         /// 获取插屏的插件
@@ -145,8 +145,8 @@ namespace com.norriria.gameworks
         {
             if (UnityEngine.Application.isEditor || UnityEngine.Application.platform == RuntimePlatform.OSXEditor || UnityEngine.Application.platform == RuntimePlatform.WindowsEditor)
             {
-                instAdTemplateTemplate = GetAdComponent<GameworksAdPCStub>(gameObject);
-                return instAdTemplateTemplate;
+                instAdTemplate = GetAdComponent<GameworksAdPCStub>(gameObject);
+                return instAdTemplate;
             }
 
             mScriptableGWADConfig = GetConfig();
@@ -155,24 +155,24 @@ namespace com.norriria.gameworks
 
                 if (mScriptableGWADConfig.AndroidInstPlatform == ScriptableGWADConfig.E_AndroidAdPlatform.GWADSDK)
                 {
-                    instAdTemplateTemplate = GetAdComponent<GameworksGWADSDKAndroid>(gameObject);
+                    instAdTemplate = GetAdComponent<GameworksGWADSDKAndroid>(gameObject);
                 }
                 else if (mScriptableGWADConfig.AndroidInstPlatform == ScriptableGWADConfig.E_AndroidAdPlatform.GOOGLE_ADMOB)
                 {
-                    instAdTemplateTemplate = GetAdComponent<GameworksAdmobAd>(gameObject);
+                    instAdTemplate = GetAdComponent<GameworksAdmobAd>(gameObject);
                 }
                 else
                 {
-                    instAdTemplateTemplate = GetAdComponent<GameworksAdPCStub>(gameObject);
+                    instAdTemplate = GetAdComponent<GameworksAdPCStub>(gameObject);
                 }
 
             }
             else
             {
                 Debug.LogWarning("Ad config ScriptableGWADConfig not found");
-                instAdTemplateTemplate = GetAdComponent<GameworksAdPCStub>(gameObject);
+                instAdTemplate = GetAdComponent<GameworksAdPCStub>(gameObject);
             }
-            return instAdTemplateTemplate;
+            return instAdTemplate;
         }
 
         /// <summary>
@@ -216,8 +216,7 @@ namespace com.norriria.gameworks
 
         static bool IsModernModels()
         {
-            bool flag = false;
-            return flag;
+            return false;
         }
     }
 }
