@@ -228,33 +228,33 @@ public class HintSetting : MonoBehaviour
     public Dictionary<int, HintSettingBase> GetHintDataList(int page){
         // First ID on the page, for example page 2 gives 7 * 1 + 1 = 8. Page 0 or below gives an
         // ID under 1, which is not a key and throws below.
-        int tmp = 7 * (page - 1) + 1;
-        Dictionary<int, HintSettingBase> tmpdic = new Dictionary<int, HintSettingBase>();
+        int firstHintID = 7 * (page - 1) + 1;
+        Dictionary<int, HintSettingBase> hintTable = new Dictionary<int, HintSettingBase>();
         // Copies the chosen language table so the page is read from one snapshot. The entries
         // themselves are the shared instances, so editing a returned hint changes the stored text.
         if(Initializer.language == "Japanese"){
             foreach(KeyValuePair<int, HintSettingBase> kvp in hintSetting){
-                tmpdic[kvp.Key] = kvp.Value;
+                hintTable[kvp.Key] = kvp.Value;
             }
         } else if(Initializer.language == "English"){
             foreach(KeyValuePair<int, HintSettingBase> kvp in hintSetting_Overseas){
-                tmpdic[kvp.Key] = kvp.Value;
+                hintTable[kvp.Key] = kvp.Value;
             }
         } else {
             foreach(KeyValuePair<int, HintSettingBase> kvp in hintSetting_Chinese){
-                tmpdic[kvp.Key] = kvp.Value;
+                hintTable[kvp.Key] = kvp.Value;
             }
         }
-        Dictionary<int, HintSettingBase> tmp_inst = new Dictionary<int, HintSettingBase>();
-        for(int i = tmp; i <= (tmp + 6); i++){
+        Dictionary<int, HintSettingBase> pageHints = new Dictionary<int, HintSettingBase>();
+        for(int i = firstHintID; i <= (firstHintID + 6); i++){
             // Stops at the entry count, which only equals the highest ID while IDs run 1..Count
             // with no gaps. A page past the end returns an empty dictionary.
-            if(i > (tmpdic.Count)){
+            if(i > (hintTable.Count)){
                 break;
             }
-            tmp_inst[i] = tmpdic[i];
+            pageHints[i] = hintTable[i];
         }
-        return tmp_inst;
+        return pageHints;
     }
 
     /// <summary>
@@ -262,18 +262,13 @@ public class HintSetting : MonoBehaviour
     /// an empty table gives 0.
     /// </summary>
     public static int GetMaxPage(){
-        int tmp;
-        Dictionary<int, HintSettingBase> tmpdic = new Dictionary<int, HintSettingBase>();
-        foreach(KeyValuePair<int, HintSettingBase> kvp in hintSetting){
-                tmpdic[kvp.Key] = kvp.Value;
-        }
-        tmp = tmpdic.Count;
-        if(tmp % 7 == 0){
-            tmp = tmp / 7;
+        int count = hintSetting.Count;
+        if(count % 7 == 0){
+            count = count / 7;
         } else {
-            tmp = tmp / 7 + 1;
+            count = count / 7 + 1;
         }
-        return tmp;
+        return count;
     }
 }
 
