@@ -153,11 +153,10 @@ public class HintManager : LayoutController
 
         // Maps each hint number to its data for the current page. The key is both the number shown
         // and the value passed to OnClickList.
-        Dictionary<int, HintSettingBase> nowHintList = new Dictionary<int, HintSettingBase>();
-        nowHintList = hintSetting.GetHintDataList(page);
+        Dictionary<int, HintSettingBase> nowHintList = hintSetting.GetHintDataList(page);
 
         GameObject orgList = GO["ListBase"];
-        GameObject setParent = GO["ListParent"];
+        GameObject listParent = GO["ListParent"];
         // The template row stays hidden; only its clones are shown.
         orgList.SetActive(false);
 
@@ -167,8 +166,8 @@ public class HintManager : LayoutController
         showHintNumber = 0;
         foreach (KeyValuePair<int, HintSettingBase> KV in nowHintList)
         {
-            GameObject newList = (GameObject)GameObject.Instantiate(orgList);
-            newList.transform.SetParent(setParent.transform, false);
+            GameObject newList = GameObject.Instantiate(orgList);
+            newList.transform.SetParent(listParent.transform, false);
             newList.SetActive(true);
             // Rows step down 110 from y = 345, so the 7th row (count 6) sits at 345 - 660 = -315.
             newList.transform.localPosition = new Vector3(0, 345 - count * 110, newList.transform.localPosition.z);
@@ -187,7 +186,7 @@ public class HintManager : LayoutController
             EventTrigger trigger = targetList.AddComponent<EventTrigger>();
             trigger.triggers = new List<EventTrigger.Entry>();
             EventTrigger.Entry entry = new EventTrigger.Entry();
-            entry.eventID = (EventTriggerType)EventTriggerType.PointerClick;
+            entry.eventID = EventTriggerType.PointerClick;
             entry.callback.AddListener((x) => { OnClickList(KV.Key); });
             trigger.triggers.Add(entry);
 
@@ -225,7 +224,6 @@ public class HintManager : LayoutController
     {
         Transform listParent = GO["ListParent"].transform;
 
-        int childCount = listParent.childCount;
         // Destroy is deferred to the end of the frame, so destroying children inside this loop
         // does not disturb it. The old rows stay children until then.
         foreach (Transform n in listParent)
