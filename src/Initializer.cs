@@ -59,16 +59,16 @@ public class Initializer : MonoBehaviour
         language = Application.systemLanguage.ToString();
         isInitialized = true;
 
-        var newObj = new GameObject("AdController");
-        newObj.AddComponent<WelletecRec>();
-        DontDestroyOnLoad(newObj);
+        var adController = new GameObject("AdController");
+        adController.AddComponent<WelletecRec>();
+        DontDestroyOnLoad(adController);
 
-        var newObjd = new GameObject("VideoScript");
-        newObjd.AddComponent<VideoScript>();
-        DontDestroyOnLoad(newObjd);
+        var videoScript = new GameObject("VideoScript");
+        videoScript.AddComponent<VideoScript>();
+        DontDestroyOnLoad(videoScript);
 
-        GameObject newblackout = Instantiate(Resources.Load("Prefabs/BlackOut")) as GameObject;
-        DontDestroyOnLoad(newblackout);
+        GameObject blackOut = Instantiate(Resources.Load("Prefabs/BlackOut")) as GameObject;
+        DontDestroyOnLoad(blackOut);
 
         Sound.Initialize();
 
