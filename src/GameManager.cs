@@ -308,7 +308,7 @@ public class GameManager : LayoutController
             }
         }
         // ItemMax is set once the saved count reaches six; it is cleared on use or loss.
-        if (UserData.GetInt("ItemCount") == 6)
+        if (UserData.GetInt("ItemCount") == maxItemCount)
         {
             //フラグ渡し
             UserData.SetFlag("ItemMax", true);
