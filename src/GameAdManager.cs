@@ -131,9 +131,9 @@ public class GameAdManager : SingletonMono<GameAdManager>
         });
     }
 
-    public void ShowVideo(Action tempSuccessAction, Action failAction)
+    public void ShowVideo(Action successAction, Action failAction)
     {
-        SingletonMono<GameworksAdMgr>.Instance.GetRewardPlugin().ShowRewardAd(tempSuccessAction, failAction);
+        SingletonMono<GameworksAdMgr>.Instance.GetRewardPlugin().ShowRewardAd(successAction, failAction);
     }
 
     public bool getRewardOK()
