@@ -127,12 +127,11 @@ public class UserData : MonoBehaviour
     /// PlayerPrefs
     /// boolをget
     /// </summary>
-    private static bool GetBool(string key, bool defalutValue)
+    private static bool GetBool(string key, bool defaultValue)
     {
         // Stored as int 1 or 0, and any stored value other than 1 reads as false. Flags share the
         // PlayerPrefs key space with the int keys, so a flag name must not match one of them.
-        int ret = PlayerPrefs.GetInt(key, defalutValue ? 1 : 0);
-        return ret == 1 ? true : false;
+        return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) == 1;
     }
 
     /// <summary>
