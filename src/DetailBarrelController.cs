@@ -17,7 +17,7 @@ public class DetailBarrelController : LayoutController
     /// all others off.
     /// </summary>
     private bool[] correctAnswer = { false, true, false, false, false, false, true, false, true, false };
-    private bool isEpual = true;
+    private bool isEqual = true;
 
     public override IEnumerator OnActiveLayout()
     {
@@ -79,7 +79,7 @@ public class DetailBarrelController : LayoutController
             //Barrel_Off
             roomGO["Panel_" + i].GetComponent<SpriteRenderer>().sprite = atlasSprite.GetSprite("Barrel_Off");
         }
-        isEpual = true;
+        isEqual = true;
     }
 
     private void OnClickPanel(int buttonNumber)
@@ -108,11 +108,11 @@ public class DetailBarrelController : LayoutController
         {
             if (!correctAnswer[i].Equals(answer[i]))
             {
-                isEpual = false;
+                isEqual = false;
                 break;
             }
         }
-        if (!isEpual)
+        if (!isEqual)
         {
             gameManager.ShowTapText("QuestFailure");
             Reset();

@@ -15,7 +15,7 @@ public class DetailBoxController : LayoutController
     /// </summary>
     int[] answer = new int[6];
     int[] correctAnswer = { 0, 9, 4, 3, 5, 2 };
-    bool isEpual = true;
+    bool isEqual = true;
 
     public override IEnumerator OnActiveLayout()
     {
@@ -104,7 +104,7 @@ public class DetailBoxController : LayoutController
             roomGO["Btn" + (i)].GetComponent<SpriteRenderer>().sprite = atlasSprite.GetSprite("Pop_Box_BtnOff");
             roomGO["Panel" + (i)].GetComponent<SpriteRenderer>().sprite = atlasSprite.GetSprite("Pop_Box_Btn" + answer[i]);
         }
-        isEpual = true;
+        isEqual = true;
     }
     void OnClickPanel(int buttonNumber)
     {
@@ -131,12 +131,12 @@ public class DetailBoxController : LayoutController
             // Any mismatch stops the check, and every panel is cleared back to 0.
             if (! correctAnswer[i].Equals(answer[i]))
             {
-                isEpual = false;
+                isEqual = false;
                 break;
             }
         }
         //clear or failure表示
-        if (! isEpual)
+        if (! isEqual)
         {
             gameManager.ShowTapText("QuestFailure");
             Reset();

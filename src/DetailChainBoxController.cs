@@ -23,7 +23,7 @@ public class DetailChainBoxController : LayoutController
 	/// The solution is Panel1 = 0 and Panel2 = 8.
 	/// </summary>
 	int[] correctAnswer = new int[]{0, 0, 8};
-	bool isEpual = true;
+	bool isEqual = true;
 
 	public DetailChainBoxController()
 	{
@@ -90,7 +90,7 @@ public class DetailChainBoxController : LayoutController
 			// Sprite names follow the digit, e.g. 8 gives "Box_Btn8".
 			roomGO["Panel" + i].GetComponent<SpriteRenderer>().sprite = atlasSprite.GetSprite("Box_Btn" + answer[i]);
 		}
-		isEpual = true;
+		isEqual = true;
 	}
 
 	private void OnClickPanel(int buttonNumber)
@@ -110,16 +110,16 @@ public class DetailChainBoxController : LayoutController
 
 	private void AnswerCheck()
 	{
-		// Stops at the first mismatch; isEpual starts true from Reset.
+		// Stops at the first mismatch; isEqual starts true from Reset.
 		for (int i = 0; i <= answer.Length - 1; i++)
 		{
 			if (!correctAnswer[i].Equals(answer[i]))
 			{
-				isEpual = false;
+				isEqual = false;
 				break;
 			}
 		}
-		if (!isEpual)
+		if (!isEqual)
 		{
 			gameManager.ShowTapText("QuestFailure");
 			// A wrong code sets both panels back to 0.

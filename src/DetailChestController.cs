@@ -16,7 +16,7 @@ public class DetailChestController : LayoutController
     /// </summary>
     int[] answer = new int[5];
     int[] correctAnswer = { 0, 5, 6, 4, 2 };
-    bool isEpual = true;
+    bool isEqual = true;
 
     public override IEnumerator OnActiveLayout()
     {
@@ -77,7 +77,7 @@ public class DetailChestController : LayoutController
             // A value of 1 shows sprite "TreasureChest_Btn0".
             roomGO["Panel" + i].GetComponent<SpriteRenderer>().sprite = atlasSprite.GetSprite("TreasureChest_Btn" + (answer[i] - 1));
         }
-        isEpual = true;
+        isEqual = true;
     }
     void OnClickPanel(int buttonNumber)
     {
@@ -100,12 +100,12 @@ public class DetailChestController : LayoutController
             // Any mismatch stops the check. A wrong entry resets every panel to 1.
             if (! correctAnswer[i].Equals(answer[i]))
             {
-                isEpual = false;
+                isEqual = false;
                 break;
             }
         }
         //clear or failure表示
-        if (! isEpual)
+        if (! isEqual)
         {
             gameManager.ShowTapText("QuestFailure");
             Reset();

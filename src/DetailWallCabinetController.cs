@@ -20,7 +20,7 @@ public class DetailWallCabinetController : LayoutController
     /// Pressing 2,1,2,2,1 gives {0,2,1,2,2,1}, which matches.
     /// </summary>
     private int[] correctAnswer = { 0, 2, 1, 2, 2, 1 };
-    private bool isEpual = true;
+    private bool isEqual = true;
 
     public override IEnumerator OnActiveLayout()
     {
@@ -100,7 +100,7 @@ public class DetailWallCabinetController : LayoutController
             answer[i] = 0;
         }
         pushCount = 0;
-        isEpual = true;
+        isEqual = true;
     }
 
     private void OnClickPanel(int buttonNumber)
@@ -131,17 +131,17 @@ public class DetailWallCabinetController : LayoutController
     private void AnswerCheck()
     {
         // Set before comparing so an earlier result cannot carry over.
-        isEpual = true;
+        isEqual = true;
         for (int i = 0; i <= answer.Length - 1; i++)
         {
             if (!correctAnswer[i].Equals(answer[i]))
             {
-                isEpual = false;
+                isEqual = false;
                 break;
             }
         }
         // A wrong answer clears the sequence, so the player starts again from the first press.
-        if (!isEpual)
+        if (!isEqual)
         {
             Debug.Log("不正解");
             gameManager.ShowTapText("QuestFailure");
