@@ -17,7 +17,7 @@ namespace com.norriria.gameworks
         private InterstitialAd interstitialAd;
         private RewardBasedVideoAd rewardBasedVideoAd;
 
-        private AdRequest interstirialRequest;
+        private AdRequest interstitialRequest;
         private AdRequest VideoRequest;
 
         private bool mInitialized = false;
@@ -193,8 +193,8 @@ namespace com.norriria.gameworks
             interstitialAd.OnAdOpening += HandleOnInstAdOpened;
             interstitialAd.OnAdClosed += HandleOnInstAdClosed;
 
-            interstirialRequest = new AdRequest.Builder().Build();
-            interstitialAd.LoadAd(interstirialRequest);
+            interstitialRequest = new AdRequest.Builder().Build();
+            interstitialAd.LoadAd(interstitialRequest);
         }
 
         public override void RequestReward()
