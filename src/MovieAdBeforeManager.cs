@@ -14,7 +14,7 @@ public class MovieAdBeforeManager : LayoutController
     /// <summary>
     /// 次のシーンを設定
     /// </summary>
-    private static Action acc;
+    private static Action nextSceneAction;
 
     private Dictionary<string, GameObject> GO = new Dictionary<string, GameObject>();
 
