@@ -28,8 +28,7 @@ namespace com.norriria.gameworks
         /// </summary>
         public override void SetBannerLayout(GameworksAdBannerGravity gravity, int width, int height)
         {
-            GWADSDK.GWADBannerGravity pos;
-            pos = GWADSDK.GWADBannerGravity.BOTTOM;
+            GWADSDK.GWADBannerGravity pos = GWADSDK.GWADBannerGravity.BOTTOM;
             if (gravity == GameworksAdBannerGravity.BOTTOM)
             {
                 pos = GWADSDK.GWADBannerGravity.BOTTOM;
