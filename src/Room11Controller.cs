@@ -102,9 +102,9 @@ public class Room11Controller : LayoutController
         }
     }
     /// <summary>
-    /// Item 4 stays in the bag either way; UseItem(false) only clears the selection. Whether the
-    /// cannon plays the clear or the game-over animation depends on the room-2 barrel puzzle being
-    /// solved.
+    /// Item 4 stays in the bag either way: UseItem(false) clears the selection but empties no slot.
+    /// Whether the cannon plays the clear or the game-over animation depends on the room-2 barrel
+    /// puzzle being solved.
     /// </summary>
     private void UseItemMatch()
     {
